@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class disparo2 : MonoBehaviour {
+	public float ecoVelocidad;
+	Rigidbody2D elRB;
+	public GameObject efecto;
+
+	// Use this for initialization
+	void Start () {
+
+		elRB = GetComponent<Rigidbody2D> ();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		elRB.velocity = new Vector2 (elRB.velocity.x, -20f);
+	}
+	void OnTriggerEnter2D(Collider2D other) {
+
+		Instantiate (efecto, transform.position, transform.rotation);
+
+
+		Destroy (gameObject);
+
+	}
+
+}
