@@ -16,10 +16,8 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) {
-			return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
-		public override string ToString () { return $"({x:0.##}, {y:0.##})"; }
+		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) => new (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+		public override string ToString () => $"({x:0.##}, {y:0.##})";
 	}
 
 	public struct Quaternion {
@@ -29,19 +27,18 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 		internal bool destroyed;
-		public static implicit operator bool (Object o) { return o != null && !o.destroyed; }
+		public static implicit operator bool (Object o) => o != null && !o.destroyed;
 
 		public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation) {
 			var copy = new GameObject (original.name) { tag = original.tag, layer = original.layer };
 			foreach (var c in original.components.Where (c => !(c is Transform)))
 				copy.components.Add (c.CopyTo (copy));
 			copy.transform.position = position;
-			copy.transform.rotation = rotation;
 			Engine.say ("new " + copy.name + " " + position);
 			return copy;
 		}
-		public static void Destroy (GameObject o) { Engine.doomed.Add (o); }
-		public static void DestroyObject (GameObject o) { Destroy (o); }
+		public static void Destroy (GameObject o) => Engine.doomed.Add (o);
+		public static void DestroyObject (GameObject o) => Destroy (o);
 	}
 
 	public class GameObject : Object {
@@ -49,8 +46,8 @@ namespace UnityEngine {
 		public int layer;
 		public bool active = true;
 		public Transform transform;
-		internal List<Component> components = new List<Component> ();
-		public GameObject gameObject { get { return this; } }
+		internal List<Component> components = new ();
+		public GameObject gameObject => this;
 
 		// A prefab is made and kept by the host, outside the scene.
 		public GameObject (string name, bool prefab = false) {
@@ -63,15 +60,13 @@ namespace UnityEngine {
 			components.Add (c);
 			return c;
 		}
-		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
+		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
 		public void SetActive (bool value) {
 			active = value;
 			if (!value) Engine.say ("hide " + name);
 		}
-		public static GameObject FindGameObjectWithTag (string tag) { return FindGameObjectsWithTag (tag).FirstOrDefault (); }
-		public static GameObject[] FindGameObjectsWithTag (string tag) {
-			return Engine.objects.Where (o => o.active && o.tag == tag).ToArray ();
-		}
+		public static GameObject FindGameObjectWithTag (string tag) => FindGameObjectsWithTag (tag).FirstOrDefault ();
+		public static GameObject[] FindGameObjectsWithTag (string tag) => Engine.objects.Where (o => o.active && o.tag == tag).ToArray ();
 		internal void Send (string method, object argument) {
 			foreach (var s in components.OfType<MonoBehaviour> ()) s.Call (method, argument);
 		}
@@ -79,8 +74,8 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
-		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
+		public Transform transform => gameObject.transform;
+		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 		internal Component CopyTo (GameObject o) {
 			var c = (Component) MemberwiseClone ();
 			c.gameObject = o;
@@ -91,7 +86,7 @@ namespace UnityEngine {
 	public class Transform : Component {
 		public Vector3 position;
 		public Quaternion rotation;
-		public Vector3 localScale = new Vector3 (1f, 1f, 1f);
+		public Vector3 localScale = new (1f, 1f, 1f);
 	}
 
 	public class Behaviour : Component { }
@@ -114,15 +109,15 @@ namespace UnityEngine {
 
 	// Every collider is a box trigger of this size, centred on its object.
 	public class Collider2D : Component {
-		public Vector2 size = new Vector2 (1f, 1f);
+		public Vector2 size = new (1f, 1f);
 	}
 
 	public class Animator : Component {
-		public void SetTrigger (string name) { Engine.say ("animate " + gameObject.name + " " + name); }
+		public void SetTrigger (string name) => Engine.say ("animate " + gameObject.name + " " + name);
 	}
 
 	public class AudioSource : Component {
-		public void Play () { Engine.say ("play " + gameObject.name); }
+		public void Play () => Engine.say ("play " + gameObject.name);
 	}
 
 	public class Light : Component {
@@ -130,13 +125,14 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		public static bool GetKey (KeyCode key) { return Engine.held.Contains (key); }
-		public static bool GetKeyDown (KeyCode key) { return Engine.held.Contains (key) && !Engine.before.Contains (key); }
+		public static bool GetKey (KeyCode key) => Engine.held.Contains (key);
+		public static bool GetKeyDown (KeyCode key) => Engine.held.Contains (key) && !Engine.before.Contains (key);
 	}
 
 	public static class Physics2D {
 		public static void IgnoreLayerCollision (int layer1, int layer2) {
-			Engine.ignored.Add ((Math.Min (layer1, layer2), Math.Max (layer1, layer2)));
+			Engine.ignored.Add ((layer1, layer2));
+			Engine.ignored.Add ((layer2, layer1));
 		}
 	}
 
@@ -150,26 +146,25 @@ namespace UnityEngine {
 	// The engine's part: the host registers a builder for each scene, then runs frames with the keys held.
 	public static class Engine {
 		public const float deltaTime = 0.02f;
-		public static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
-		public static List<GameObject> objects = new List<GameObject> ();
+		public static Dictionary<string, Action> scenes = new ();
+		public static List<GameObject> objects = new ();
 		public static string scene, next;
 		public static bool quit;
 		public static Action<string> say = Console.WriteLine;
 		internal static int frame;
-		internal static HashSet<KeyCode> held = new HashSet<KeyCode> (), before = held;
-		internal static HashSet<(int, int)> ignored = new HashSet<(int, int)> ();
-		internal static List<(MonoBehaviour script, string method, int frame)> invoked = new List<(MonoBehaviour, string, int)> ();
-		internal static HashSet<GameObject> doomed = new HashSet<GameObject> ();
-		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)> ();
+		internal static HashSet<KeyCode> held = new (), before = held;
+		internal static HashSet<(int, int)> ignored = new ();
+		internal static List<(MonoBehaviour script, string method, int frame)> invoked = new ();
+		internal static HashSet<GameObject> doomed = new ();
+		static HashSet<(Collider2D, Collider2D)> touching = new ();
 
 		public static void Frame (params KeyCode[] keys) {
-			(before, held) = (held, new HashSet<KeyCode> (keys));
+			(before, held) = (held, new (keys));
 			frame++;
 			if (next != null) {
 				objects.Clear ();
 				invoked.Clear ();
 				doomed.Clear ();
-				touching.Clear ();
 				(scene, next) = (next, null);
 				say ("scene " + scene);
 				scenes[scene] ();
@@ -218,10 +213,9 @@ namespace UnityEngine {
 		}
 
 		static bool Touch (Collider2D a, Collider2D b) {
-			int low = Math.Min (a.gameObject.layer, b.gameObject.layer), high = Math.Max (a.gameObject.layer, b.gameObject.layer);
 			Vector3 p = a.transform.position, q = b.transform.position;
 			return (a.GetComponent<Rigidbody2D> () != null || b.GetComponent<Rigidbody2D> () != null)
-				&& !ignored.Contains ((low, high))
+				&& !ignored.Contains ((a.gameObject.layer, b.gameObject.layer))
 				&& Math.Abs (p.x - q.x) * 2 < a.size.x + b.size.x && Math.Abs (p.y - q.y) * 2 < a.size.y + b.size.y;
 		}
 	}
@@ -229,6 +223,6 @@ namespace UnityEngine {
 
 namespace UnityEngine.SceneManagement {
 	public static class SceneManager {
-		public static void LoadScene (string sceneName) { Engine.next = sceneName; }
+		public static void LoadScene (string sceneName) => Engine.next = sceneName;
 	}
 }
