@@ -28,10 +28,10 @@ while (!Engine.quit && (line = Console.ReadLine ()) != null) {
 	if (Engine.next != null && !Engine.quit)
 		Engine.Frame ();
 	// What the screen shows: where each body and the camera are, which way the bat faces, how bright the light is.
-	var state = Engine.objects.Where (o => o.active).Select (o =>
+	var state = string.Join (" ", Engine.objects.Where (o => o.active).Select (o =>
 		(o.GetComponent<Rigidbody2D> () != null || o.GetComponent<CameraFollow> () != null ? o.name + " " + o.transform.position : "")
 		+ (o.GetComponent<Control> () != null ? " escala " + o.transform.localScale.x : "")
-		+ (o.GetComponent<Light> () != null ? "luz " + o.GetComponent<Light> ().intensity.ToString ("0.##") : ""));
-	if (state.Any (s => s != ""))
-		Console.WriteLine (string.Join (" ", state.Where (s => s != "")));
+		+ (o.GetComponent<Light> () != null ? "luz " + o.GetComponent<Light> ().intensity.ToString ("0.##") : "")).Where (s => s != ""));
+	if (state != "")
+		Console.WriteLine (state);
 }
