@@ -205,7 +205,9 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					if (!Touch (a, b) || !now.Add ((a, b)) || touching.Contains ((a, b))) continue;
+					if (!Touch (a, b)) continue;
+					now.Add ((a, b));
+					if (touching.Contains ((a, b))) continue;
 					a.gameObject.Send ("OnTriggerEnter2D", b);
 					b.gameObject.Send ("OnTriggerEnter2D", a);
 				}
