@@ -1,4 +1,4 @@
-// One test for each of the game's jobs, played through the example's scenes as a player would play them.
+// One test for each thing the game does, played through the example's scenes as a player would play them.
 // The engine's state is static, so every test is in this one class and they run one at a time.
 using System;
 using System.Collections.Generic;
@@ -7,10 +7,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class JobsTests {
+public class GameTests {
 	static readonly List<string> said = new List<string> ();
 
-	static JobsTests () {
+	static GameTests () {
 		Scenes.Register ();
 		Engine.say = said.Add;
 	}
